@@ -12,7 +12,8 @@ namespace HUDSystem {
         public float waitTime = 3f;
 
         private void Start() {
-            StartCoroutine(WaitAndFadeOut());
+            // StartScene may have hidden the black screen already, on a load that skips the intro.
+            if (blackScreen.gameObject.activeSelf) StartCoroutine(WaitAndFadeOut());
         }
 
         /// <summary>

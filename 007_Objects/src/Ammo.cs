@@ -23,8 +23,8 @@ namespace Objects
             
             weapon.AddAmmo();
 
-            // Sound plays before Destroy so it is not cut off with this object.
-            AudioManager.instance.PlaySoundClip3D(pickupSound, transform, audioMixerGroup, pickupVolume, 1, 5);
+            // Played without a parent, so the sound is not cut off when this object is destroyed.
+            AudioManager.instance.PlaySound2D(pickupSound, audioMixerGroup, pickupVolume);
             Destroy(gameObject);
         }
     }

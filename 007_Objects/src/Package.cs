@@ -22,7 +22,7 @@ namespace Objects
             // exists.
             Collected?.Invoke();
 
-            AudioManager.instance.PlaySoundClip3D(pickupSound, transform, audioMixerGroup, pickupVolume, 1, 5);
+            AudioManager.instance.PlaySound2D(pickupSound, audioMixerGroup, pickupVolume);
 
             // Raised after the collection event and sound, just before the object is removed.
             PackageSpawned?.Invoke();
