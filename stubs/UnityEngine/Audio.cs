@@ -22,7 +22,7 @@ namespace UnityEngine
         public bool loop;
         public float volume = 1f, spatialBlend, minDistance = 1f, maxDistance = 500f;
         public AudioRolloffMode rolloffMode;
-        public float time;
+        float time;
         bool playing, paused;
 
         public bool isPlaying => playing;

@@ -9,7 +9,7 @@ namespace UnityEngine.InputSystem
     {
         object held;
         public string name { get; }
-        public bool enabled { get; private set; }
+        bool enabled;
         public event Action<CallbackContext> performed;
 
         public InputAction(string name) { this.name = name; }
@@ -37,14 +37,13 @@ namespace UnityEngine.InputSystem
         {
             public InputAction action { get; }
             public CallbackContext(InputAction action) { this.action = action; }
-            public T ReadValue<T>() where T : struct => action.ReadValue<T>();
         }
     }
 
     [Serializable]
     public class InputActionMap
     {
-        public readonly List<InputAction> actions = new List<InputAction>();
+        readonly List<InputAction> actions = new List<InputAction>();
         public string name { get; }
         public bool enabled { get; private set; }
 

@@ -94,8 +94,8 @@ namespace UnityEngine.AI
     /// <summary>Walks straight over the ground toward its destination; there is no baked mesh.</summary>
     public class NavMeshAgent : Behaviour
     {
-        public float speed = 3.5f, stoppingDistance;
-        public Vector3 destination { get; private set; }
+        public float speed = 3.5f;
+        Vector3 destination;
         bool hasPath;
 
         public bool SetDestination(Vector3 target)
@@ -118,9 +118,8 @@ namespace UnityEngine.AI
 
         void Update()
         {
-            if (!hasPath || remainingDistance <= stoppingDistance) return;
-            float step = Math.Min(speed * Time.deltaTime, remainingDistance - stoppingDistance);
-            transform.position += Remaining.normalized * step;
+            if (!hasPath) return;
+            transform.position += Remaining.normalized * Math.Min(speed * Time.deltaTime, remainingDistance);
         }
     }
 }
