@@ -80,7 +80,8 @@ namespace Example
             output.AppendLine("screen: " + string.Join(", ", Object.FindObjectsOfType<Transform>().Where(t => t.GetComponent<Button>() == null).Select(t => t.name).Where(screens.Contains)));
             output.AppendLine("shows: " + string.Join(" | ", Visible<Graphic>().Where(g => g.color.a > 0f && !(g is Image i && i.fillAmount <= 0f)).Select(Describe)));
             output.AppendLine("buttons: " + string.Join(" | ", Visible<Button>().Select(Title)));
-            if (Visible<Slider>().Any()) output.AppendLine("sliders: " + string.Join(" | ", Visible<Slider>().Select(s => $"{s.name} {s.value:0.00}")));
+            Slider[] sliders = Visible<Slider>();
+            if (sliders.Length > 0) output.AppendLine("sliders: " + string.Join(" | ", sliders.Select(s => $"{s.name} {s.value:0.00}")));
             if (Object.FindObjectOfType<InteractableManager>() is InteractableManager level) output.AppendLine("level: " + level.name);
             if (Object.FindObjectOfType<Player>() is Player player)
             {
