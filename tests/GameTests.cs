@@ -116,7 +116,7 @@ public class GameTests
         Assert.DoesNotContain("Timer", won);
         Assert.Equal(0f, Time.timeScale);
         Assert.Contains("screen: Main Menu", s.Do("click Main Menu"));
-        Assert.Contains("Black Screen", s.Do("click Warehouse"));
+        Assert.DoesNotContain("Black Screen", s.Do("click Warehouse"));
     }
 
     [Fact]

@@ -33,9 +33,6 @@ namespace Flow {
             Time.timeScale = 1f;
             Cursor.visible = true;
             SceneManager.LoadScene("Scenes/Menu/Main Menu");
-            // Cleared after the load call so the next visit to the menu does not skip its start
-            // scene.
-            skipStartScene = false;
         }
     }
 }
