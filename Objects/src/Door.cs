@@ -18,7 +18,7 @@ namespace Objects
 
         public void SubscribeToPackageEvent(Package package)
         {
-            package.Collected += OnPackagedCollected;
+            package.Collected += OnPackageCollected;
         }
 
         public void UpdatePackageCount(int total)
@@ -41,7 +41,7 @@ namespace Objects
             Debug.Log("Closed");
         }
 
-        private void OnPackagedCollected()
+        private void OnPackageCollected()
         {
             packagesLeft--;
 
