@@ -5,7 +5,6 @@ using UnityEngine.UI;
 
 using InteractionSystem;
 using WeaponSystem;
-using static Objects.Package;
 using Objects;
 
 namespace HUDSystem {
@@ -93,7 +92,7 @@ namespace HUDSystem {
         }
 
         void UpdatePackages() {
-            hud.collectedPackagesText.text = $"{currentCollectedPackages}/{totalPackages}"; ;
+            hud.collectedPackagesText.text = $"{currentCollectedPackages}/{totalPackages}";
         }
 
         void AddPackage() {
