@@ -23,7 +23,7 @@ private int moveSpeedFloatParam
 {
    get
    {
-      if (_moveSpeedFloatParam == null || !_moveSpeedFloatParam.HasValue)
+      if (!_moveSpeedFloatParam.HasValue)
       {
         _moveSpeedFloatParam = Animator.StringToHash(moveSpeedFloatParamName);
       }
