@@ -115,8 +115,7 @@ namespace SharedInLevels
         /// </summary>
         public void SpawnPackage(Transform spawnPoint)
         {
-            Package packageInstance;
-            packageInstance = Instantiate(packagePrefab, spawnPoint.position, spawnPoint.rotation);
+            Package packageInstance = Instantiate(packagePrefab, spawnPoint.position, spawnPoint.rotation);
             packageInstances.Add(packageInstance);
             packageInstance.PackageSpawned += startScene.PlayAudioPackage;
         }
@@ -128,8 +127,7 @@ namespace SharedInLevels
         {
             for (int i = 0; i < packageSpawnPoints.Count; i++)
             {
-                Package packageInstance;
-                packageInstance = Instantiate(packagePrefab, packageSpawnPoints[i].position, packageSpawnPoints[i].rotation);
+                Package packageInstance = Instantiate(packagePrefab, packageSpawnPoints[i].position, packageSpawnPoints[i].rotation);
                 hudManagerInstance.SubscribeToPackageEvent(packageInstance);
                 exitPoint.SubscribeToPackageEvent(packageInstance);
             }
@@ -147,8 +145,7 @@ namespace SharedInLevels
         {
             for (int i = 0; i < ammoSpawnPoints.Count; i++)
             {
-                Ammo ammoInstance;
-                ammoInstance = Instantiate(ammoPrefab, ammoSpawnPoints[i].position, ammoSpawnPoints[i].rotation);
+                Instantiate(ammoPrefab, ammoSpawnPoints[i].position, ammoSpawnPoints[i].rotation);
             }
         }
 
